@@ -520,4 +520,54 @@ namespace ZentaVio.DAL
             return positonName.Substring(nStart + 1, nEnd - nStart - 1);
         }
     }
+
+    /// <summary>
+    /// 单轴参数
+    /// </summary>
+    public class SingleAxisInfo
+    {
+        public int AxisNo { get; set; }
+        public bool IsHome { get; set; }
+        public int IsHomeOK { get; set; }
+        public uint HomeMode { get; set; }
+        public double HomeVelLow { get; set; }
+        public double HomeVelHigh { get; set; }
+        public double HomeAcc { get; set; }
+        public double HomeDec { get; set; }
+        public double JogVelLow { get; set; }
+        public double JogVelHigh { get; set; }
+        public double JogAcc { get; set; }
+        public double JogDec { get; set; }
+        public double PTPVelLow { get; set; }
+        public double PTPVelHigh { get; set; }
+        public double PTPAcc { get; set; }
+        public double PTPDec { get; set; }
+        public double PulseTOMM { get; set; }
+        public int CmdPosition { get; set; }
+        public uint ActualPosition { get; set; }
+        public int AxisState { get; set; }
+    }
+
+    /// <summary>
+    /// 一个位置对应的参数信息
+    /// </summary>
+    public class LoadOnePositonInfo
+    {
+        public int PositonNo { get; set; }
+        public string PositonShowName { get; set; }
+        public string AxisStringName { get; set; }
+        public string PositonValueString { get; set; }
+    }
+
+    /// <summary>
+    /// 位置校正距离信息
+    /// </summary>
+    public class MachinePositionDistance
+    {
+        public int No { get; set; }
+        public Point Distance1 { get; set; }
+        public Point Distance2 { get; set; }
+        public Point Distance3 { get; set; }
+        public Point Distance4 { get; set; }
+    }
 }

@@ -922,4 +922,15 @@ namespace ZentaVio.DAL
             }
         }
     }
+
+    /// <summary>
+    /// One camera result. A new result has NG 1, "no result yet", until a reply sets it.
+    /// </summary>
+    public class ImagePosInfo
+    {
+        public double xOffset { get; set; }
+        public double yOffset { get; set; }
+        public double angleOffset { get; set; }
+        public int NG { get; set; } = 1;
+    }
 }
