@@ -528,7 +528,7 @@ namespace ZentaVio.BLL
             {
                 uint retval;
                 uint pdValue = 0;
-                for (int i = 0; i < (int)(m_ulAxisCount - 1); i++)
+                for (int i = 0; i < (int)m_ulAxisCount; i++)
                 {
                     // Motion IO bits read below are 2 = alarm, 4 = positive limit, 8 = negative
                     // limit, and 0x4000 for servo. If the read fails, the previous values for that
