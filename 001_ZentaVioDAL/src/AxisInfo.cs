@@ -231,11 +231,14 @@ namespace ZentaVio.DAL
                     {
                         JObject json_axisObject = JObject.Parse(json_axisArray[nIndex].ToString());
 
-                        m_weldingPositonInfoList[nIndex] = new LoadOnePositonInfo();
-                        m_weldingPositonInfoList[nIndex].PositonNo = Int32.Parse(json_axisObject["PositonNo"].ToString());
-                        m_weldingPositonInfoList[nIndex].PositonShowName = json_axisObject["PositonShowName"].ToString();
-                        m_weldingPositonInfoList[nIndex].AxisStringName = json_axisObject["AxisStringName"].ToString();
-                        m_weldingPositonInfoList[nIndex].PositonValueString = json_axisObject["PositonValueString"].ToString();
+                        // The record is stored only once it is complete, so a bad one leaves the
+                        // default in its slot.
+                        LoadOnePositonInfo weldingPositonInfo = new LoadOnePositonInfo();
+                        weldingPositonInfo.PositonNo = Int32.Parse(json_axisObject["PositonNo"].ToString());
+                        weldingPositonInfo.PositonShowName = json_axisObject["PositonShowName"].ToString();
+                        weldingPositonInfo.AxisStringName = json_axisObject["AxisStringName"].ToString();
+                        weldingPositonInfo.PositonValueString = json_axisObject["PositonValueString"].ToString();
+                        m_weldingPositonInfoList[nIndex] = weldingPositonInfo;
                     }
                     catch (Exception ex)
                     {
