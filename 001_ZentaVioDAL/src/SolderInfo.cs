@@ -41,9 +41,8 @@ namespace ZentaVio.DAL
         {
             int i = 0;
 
-            // A single Solder instance is stored in both the left and right slot at the same
-            // index. Until the file replaces them, editing a left entry also changes the matching
-            // right entry.
+            // The left and right slots at the same index get their own objects with the same
+            // default values, so editing one side leaves the other as it was.
             for (i = 0; i < 32; i++)
             {
                 Solder solder = new Solder();
@@ -60,12 +59,11 @@ namespace ZentaVio.DAL
                 solder.ShootingPressure = 1;
                 solder.HaveBallPressure = 1;
                 m_leftSolder[i] = solder;
-                m_rightSolder[i] = solder;
+                m_rightSolder[i] = JsonConvert.DeserializeObject<Solder>(JsonConvert.SerializeObject(solder));
             }
 
-            // One SolderDot, with a list of 32 zero channels, is shared by all four side lists at
-            // the same index. Changing one channel list in place changes it for A, B, C and D
-            // together.
+            // Each of the four side lists gets its own SolderDot, with its own list of 32 zero
+            // channels, at the same index.
             for (i = 0; i < 4; i++)
             {
                 SolderDot dot = new SolderDot();
@@ -77,9 +75,9 @@ namespace ZentaVio.DAL
                 }
                 dot.ChannnelNumber = iChannnel;
                 m_DotListA[i] = dot;
-                m_DotListB[i] = dot;
-                m_DotListC[i] = dot;
-                m_DotListD[i] = dot;
+                m_DotListB[i] = JsonConvert.DeserializeObject<SolderDot>(JsonConvert.SerializeObject(dot));
+                m_DotListC[i] = JsonConvert.DeserializeObject<SolderDot>(JsonConvert.SerializeObject(dot));
+                m_DotListD[i] = JsonConvert.DeserializeObject<SolderDot>(JsonConvert.SerializeObject(dot));
             }
 
             // The motors, general parameters and project parameter are updated in place rather
@@ -164,8 +162,7 @@ namespace ZentaVio.DAL
                 for (int i = 0; i < jarray.Count; i++)
                 {
                     JObject jarray1 = JObject.Parse(jarray[i].ToString());
-                    // A new Solder is created for each entry, which breaks the sharing with the
-                    // right-side array set up by the defaults at this index.
+                    // A new Solder is created for each entry.
                     m_leftSolder[i] = new Solder();
                     m_leftSolder[i].Number = int.Parse(jarray1["Number"].ToString());
                     m_leftSolder[i].LaserEnergy = Double.Parse(jarray1["LaserEnergy"].ToString());
