@@ -149,37 +149,41 @@ namespace Advantech.Motion
             return Success;
         }
 
-        public static uint mAcm_AxResetError(IntPtr axHandle)
+        /// <summary>
+        /// Does action on the handle's axis; a handle that is not an open axis gets an error.
+        /// </summary>
+        private static uint OnAxis(IntPtr axHandle, Action<Axis> action)
         {
             Axis axis = AxisOf(axHandle);
             if (axis == null)
                 return InvalidHandle;
+            action(axis);
             return Success;
+        }
+
+        public static uint mAcm_AxResetError(IntPtr axHandle)
+        {
+            return OnAxis(axHandle, axis => { });
         }
 
         public static uint mAcm_AxSetSvOn(IntPtr axHandle, uint onOff)
         {
-            Axis axis = AxisOf(axHandle);
-            if (axis == null)
-                return InvalidHandle;
-            axis.ServoOn = onOff != 0;
-            return Success;
+            return OnAxis(axHandle, axis => axis.ServoOn = onOff != 0);
         }
 
         public static uint mAcm_AxSetExtDrive(IntPtr axHandle, ushort extDrvMode)
         {
-            return AxisOf(axHandle) == null ? InvalidHandle : Success;
+            return OnAxis(axHandle, axis => { });
         }
 
         private static uint MoveTo(IntPtr axHandle, Func<Axis, double> target)
         {
-            Axis axis = AxisOf(axHandle);
-            if (axis == null)
-                return InvalidHandle;
-            axis.CmdPosition = target(axis);
-            axis.ActualPosition = axis.CmdPosition;
-            axis.State = StateReady;
-            return Success;
+            return OnAxis(axHandle, axis =>
+            {
+                axis.CmdPosition = target(axis);
+                axis.ActualPosition = axis.CmdPosition;
+                axis.State = StateReady;
+            });
         }
 
         public static uint mAcm_AxMoveAbs(IntPtr axHandle, double position)
@@ -199,20 +203,12 @@ namespace Advantech.Motion
 
         public static uint mAcm_AxJog(IntPtr axHandle, ushort direction)
         {
-            Axis axis = AxisOf(axHandle);
-            if (axis == null)
-                return InvalidHandle;
-            axis.State = StateJog;
-            return Success;
+            return OnAxis(axHandle, axis => axis.State = StateJog);
         }
 
         public static uint mAcm_AxStopDec(IntPtr axHandle)
         {
-            Axis axis = AxisOf(axHandle);
-            if (axis == null)
-                return InvalidHandle;
-            axis.State = StateReady;
-            return Success;
+            return OnAxis(axHandle, axis => axis.State = StateReady);
         }
 
         public static uint mAcm_AxGetState(IntPtr axHandle, ref ushort state)
