@@ -796,8 +796,8 @@ namespace ZentaVio.BLL
             if (deviceCount != 0)
             {
                 // 简单起见此处只演示最多两块板卡的程序,
-                // 此处认为是两块PCI-8254/58卡
-                DeviceNum = CurAvailableDevs[1].DeviceNum;
+                // 此处认为是两块PCI-8254/58卡; with only one card installed, that card is opened.
+                DeviceNum = CurAvailableDevs[Math.Min(deviceCount, 2) - 1].DeviceNum;
             }
             else
             {

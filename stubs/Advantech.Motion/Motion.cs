@@ -1,5 +1,6 @@
 // Stand-in for the motion card and its SDK (namespace Advantech.Motion), which are not here.
-// It keeps two cards of eight axes in memory, with only the calls AdvantechController makes:
+// It keeps two cards of eight axes in memory (InstalledCards says how many of them are listed and
+// can be opened), with only the calls AdvantechController makes:
 // moves end at once, a jog runs until it is stopped, outputs are looped back to the inputs.
 using System;
 using System.Collections.Generic;
@@ -42,7 +43,8 @@ namespace Advantech.Motion
             public Dictionary<uint, double> Properties = new Dictionary<uint, double>();
         }
 
-        private static readonly Card[] cards = { new Card { DeviceNum = 0 }, new Card { DeviceNum = 1 } };
+        private static readonly Card[] cards = { new Card { DeviceNum = 1 }, new Card { DeviceNum = 2 } };
+        public static int InstalledCards = 2;
         private static readonly Dictionary<IntPtr, Handle> handles = new Dictionary<IntPtr, Handle>();
         private static long lastHandle = 0;
 
@@ -68,7 +70,7 @@ namespace Advantech.Motion
         public static int mAcm_GetAvailableDevs(DEV_LIST[] devList, uint maxEntries, ref uint outEntries)
         {
             outEntries = 0;
-            while (outEntries < cards.Length && outEntries < maxEntries)
+            while (outEntries < InstalledCards && outEntries < maxEntries)
             {
                 devList[outEntries].DeviceNum = cards[outEntries].DeviceNum;
                 outEntries++;
@@ -78,8 +80,9 @@ namespace Advantech.Motion
 
         public static uint mAcm_DevOpen(uint deviceNum, ref IntPtr devHandle)
         {
-            foreach (Card card in cards)
+            for (int i = 0; i < InstalledCards; i++)
             {
+                Card card = cards[i];
                 if (card.DeviceNum == deviceNum)
                 {
                     Handle handle = new Handle { Card = card };

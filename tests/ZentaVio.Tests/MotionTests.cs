@@ -1,3 +1,4 @@
+using Advantech.Motion;
 using Xunit;
 using ZentaVio.BLL;
 
@@ -86,6 +87,22 @@ namespace ZentaVio.Tests
             }
             Assert.False(AdvantechController.m_bInit);
             Assert.Equal(1u, AdvantechController.AxisMove(2, 10));
+        }
+
+        [Fact]
+        public void OpensTheOnlyCardWhenOneIsInstalled()
+        {
+            Motion.InstalledCards = 1;
+            try
+            {
+                Assert.Equal(0, AdvantechController.InitMotionController());
+                Assert.Equal(AdvantechController.CurAvailableDevs[0].DeviceNum, AdvantechController.DeviceNum);
+            }
+            finally
+            {
+                AdvantechController.CloseBoard();
+                Motion.InstalledCards = 2;
+            }
         }
     }
 }
