@@ -336,10 +336,10 @@ namespace ZentaVio.DAL
                 m_rightMotorR = motor;
 
                 // LXV and LXA are read only inside the optional block below. Until then, this new
-                // object holds 0 for them and false for both channel flags, not the defaults.
+                // object holds their defaults, as do both channel flags.
                 str = obj["generalParameters"].ToString();
                 jobject = JObject.Parse(str);
-                GeneralParameter general = new GeneralParameter();
+                GeneralParameter general = JsonConvert.DeserializeObject<GeneralParameter>(JsonConvert.SerializeObject(m_generalParameters));
                 general.NullTimesBall = int.Parse(jobject["NullTimesBall"].ToString());
                 general.WeldingNozzleLife = int.Parse(jobject["WeldingNozzleLife"].ToString());
                 general.UseSafetyGrating = bool.Parse(jobject["UseSafetyGrating"].ToString());
@@ -347,8 +347,8 @@ namespace ZentaVio.DAL
                 general.DoorWarning = bool.Parse(jobject["DoorWarning"].ToString());
                 general.UseFireBall = bool.Parse(jobject["UseFireBall"].ToString());
 
-                // These four keys are optional. If one fails, the keys after it keep the values of
-                // the new object, 0 or false, instead of the defaults from InitSolderInfoDefault.
+                // These four keys are optional. If one fails, the keys after it keep the defaults
+                // from InitSolderInfoDefault.
                 try
                 {
                     general.UseChannel1And2 = bool.Parse(jobject["UseChannel1And2"].ToString());

@@ -212,6 +212,7 @@ namespace ZentaVio.Tests
             Assert.Equal(0, SolderInfo.InitSolderInfo());
             Assert.Equal(0, SolderInfo.m_DotListB[0].ChannnelNumber[0]);
             Assert.Equal(3, SolderInfo.m_generalParameters.NullTimesBall);
+            Assert.True(SolderInfo.m_generalParameters.UseChannel1And2);
             Assert.Equal(40, SolderInfo.m_ProjectParameter.WeldingEndDelay);
         }
     }
