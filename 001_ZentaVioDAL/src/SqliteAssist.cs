@@ -29,8 +29,10 @@ namespace ZentaVio.DAL
                 SQLiteConnection m_dbConn = new SQLiteConnection();
                 string dbPath = AppDomain.CurrentDomain.BaseDirectory + "DATAFILE\\RecordData.sqlite";
                 m_dbConn.ConnectionString = "Data Source=" + dbPath + ";Version=3;";
+                connection = m_dbConn;
                 if (!File.Exists(dbPath))
                 {
+                    Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "DATAFILE");
                     SQLiteConnection.CreateFile(dbPath);
                     string sql = @"CREATE TABLE IF NOT EXISTS USERS(USER_NO INTEGER primary key AUTOINCREMENT,
 LOGIN_NAME VARCHAR(64),
@@ -69,11 +71,10 @@ OPERATE_CONTENT VARCHAR(512))";
                     }
 
                 }
-                connection = m_dbConn;
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
-
+                MessageBox.Show(ex.Message, "创建数据库时出现异常");
             }
         }
 
@@ -348,23 +349,26 @@ OPERATE_CONTENT VARCHAR(512))";
         /// <returns></returns>
         public static int UpdateData(string sql, Dictionary<string, object> dict)
         {
-            int lines = -1;
-            SQLiteCommand cmd = SqliteAssist.GenerateCommand(sql, dict);
-            try
+            lock (lockObj)
             {
-                if (SqliteAssist.connection.State != ConnectionState.Open)
-                    SqliteAssist.connection.Open();
-                lines = cmd.ExecuteNonQuery();
+                int lines = -1;
+                SQLiteCommand cmd = SqliteAssist.GenerateCommand(sql, dict);
+                try
+                {
+                    if (SqliteAssist.connection.State != ConnectionState.Open)
+                        SqliteAssist.connection.Open();
+                    lines = cmd.ExecuteNonQuery();
+                }
+                catch (System.Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "更改数据时出现异常");
+                }
+                finally
+                {
+                    SqliteAssist.connection.Close();
+                }
+                return lines;
             }
-            catch (System.Exception ex)
-            {
-                MessageBox.Show(ex.Message, "更改数据时出现异常");
-            }
-            finally
-            {
-                SqliteAssist.connection.Close();
-            }
-            return lines;
         }
         /// <summary>
         /// 使用事务批量执行sql语句,返回事务执行结果
@@ -377,40 +381,43 @@ OPERATE_CONTENT VARCHAR(512))";
                 throw new Exception("没有sql指令 或者 参数个数不匹配");
             }
 
-            if (SqliteAssist.connection.State != ConnectionState.Open)
-                SqliteAssist.connection.Open();
-
-            using (SQLiteTransaction transaction = SqliteAssist.connection.BeginTransaction())
+            lock (lockObj)
             {
-                try
-                {
-                    if (SqliteAssist.connection.State != ConnectionState.Open)
-                        SqliteAssist.connection.Open();
+                if (SqliteAssist.connection.State != ConnectionState.Open)
+                    SqliteAssist.connection.Open();
 
-                    for (int i = 0; i < sqlCollection.Count; i++)
+                using (SQLiteTransaction transaction = SqliteAssist.connection.BeginTransaction())
+                {
+                    try
                     {
-                        SQLiteCommand cmd = SqliteAssist.GenerateCommand(sqlCollection[i], dictCollection[i]);
-                        cmd.ExecuteNonQuery();
+                        if (SqliteAssist.connection.State != ConnectionState.Open)
+                            SqliteAssist.connection.Open();
+
+                        for (int i = 0; i < sqlCollection.Count; i++)
+                        {
+                            SQLiteCommand cmd = SqliteAssist.GenerateCommand(sqlCollection[i], dictCollection[i]);
+                            cmd.ExecuteNonQuery();
+                        }
+
+                        transaction.Commit();
+                        flag = true;
                     }
+                    catch (System.Exception ex)
+                    {
+                        transaction.Rollback();
+                        MessageBox.Show(ex.Message, "事务处理时出现异常");
+                        flag = false;
+                    }
+                    finally
+                    {
+                        SqliteAssist.connection.Close();
+                    }
+                }
 
-                    transaction.Commit();
-                    flag = true;
-                }
-                catch (System.Exception ex)
-                {
-                    transaction.Rollback();
-                    MessageBox.Show(ex.Message, "事务处理时出现异常");
-                    flag = false;
-                }
-                finally
-                {
-                    SqliteAssist.connection.Close();
-                }
+
+
+                return flag;
             }
-
-
-
-            return flag;
         }
         /// <summary>
         /// 使用SQLiteDataReader查询sql语句
@@ -447,19 +454,22 @@ OPERATE_CONTENT VARCHAR(512))";
         /// <returns></returns>
         public static DataSet GetDataSet(string sql, Dictionary<string, object> dict)
         {
-            DataSet ds = new DataSet("MyDataSet");
-            SQLiteDataAdapter sqliteda = new SQLiteDataAdapter();
-            sqliteda.SelectCommand = SqliteAssist.GenerateCommand(sql, dict);
-            try
+            lock (lockObj)
             {
-                sqliteda.Fill(ds);
-            }
-            catch (System.Exception ex)
-            {
-                MessageBox.Show(ex.Message, "查询数据时出现异常");
-            }
+                DataSet ds = new DataSet("MyDataSet");
+                SQLiteDataAdapter sqliteda = new SQLiteDataAdapter();
+                sqliteda.SelectCommand = SqliteAssist.GenerateCommand(sql, dict);
+                try
+                {
+                    sqliteda.Fill(ds);
+                }
+                catch (System.Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "查询数据时出现异常");
+                }
 
-            return ds;
+                return ds;
+            }
         }
         /// <summary>
         /// 以DataTable形式返回查询到的数据
@@ -469,21 +479,24 @@ OPERATE_CONTENT VARCHAR(512))";
         /// <returns></returns>
         public static DataTable GetDataTable(string sql, Dictionary<string, object> dict)
         {
-            DataTable table = new DataTable("MyDataTable");
-            SQLiteDataAdapter sqliteda = new SQLiteDataAdapter();
-            sqliteda.SelectCommand = SqliteAssist.GenerateCommand(sql, dict);
-            try
+            lock (lockObj)
             {
+                DataTable table = new DataTable("MyDataTable");
+                SQLiteDataAdapter sqliteda = new SQLiteDataAdapter();
+                sqliteda.SelectCommand = SqliteAssist.GenerateCommand(sql, dict);
+                try
+                {
 
-                sqliteda.Fill(table);
+                    sqliteda.Fill(table);
 
+                }
+                catch (System.Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "查询数据时出现异常");
+                }
+
+                return table;
             }
-            catch (System.Exception ex)
-            {
-                MessageBox.Show(ex.Message, "查询数据时出现异常");
-            }
-
-            return table;
         }
         /// <summary>
         /// 获取查询到的第一行数据（第一列+其他列）
@@ -508,24 +521,27 @@ OPERATE_CONTENT VARCHAR(512))";
         /// <returns></returns>
         public static object GetScalar(string sql, Dictionary<string, object> dict)
         {
-            object result = null;
-            SQLiteCommand cmd = SqliteAssist.GenerateCommand(sql, dict);
-            try
+            lock (lockObj)
             {
-                if (SqliteAssist.connection.State != ConnectionState.Open)
-                    SqliteAssist.connection.Open();
-                result = cmd.ExecuteScalar();
+                object result = null;
+                SQLiteCommand cmd = SqliteAssist.GenerateCommand(sql, dict);
+                try
+                {
+                    if (SqliteAssist.connection.State != ConnectionState.Open)
+                        SqliteAssist.connection.Open();
+                    result = cmd.ExecuteScalar();
 
+                }
+                catch (System.Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "获取第一行的第一列数据时出现异常");
+                }
+                finally
+                {
+                    SqliteAssist.connection.Close();
+                }
+                return result;
             }
-            catch (System.Exception ex)
-            {
-                MessageBox.Show(ex.Message, "获取第一行的第一列数据时出现异常");
-            }
-            finally
-            {
-                SqliteAssist.connection.Close();
-            }
-            return result;
         }
         /// <summary>
         /// 获取第一行的第一列数据(string)
@@ -555,7 +571,7 @@ OPERATE_CONTENT VARCHAR(512))";
         public static int GetScalarInt(string sql, Dictionary<string, object> dict)
         {
             object obj = SqliteAssist.GetScalar(sql, dict);
-            if (obj == null)
+            if (obj == null || obj == DBNull.Value)
             {
                 return 0;
             }
