@@ -210,14 +210,16 @@ namespace ZentaVio.DAL
                 {
                     JObject json_axisObject = JObject.Parse(json_axisArray[nIndex].ToString());
 
-                    m_loadPositonInfoList[nIndex] = new LoadOnePositonInfo();
-                    m_loadPositonInfoList[nIndex].PositonNo = Int32.Parse(json_axisObject["PositonNo"].ToString());
+                    LoadOnePositonInfo loadPositonInfo = new LoadOnePositonInfo();
+                    loadPositonInfo.PositonNo = Int32.Parse(json_axisObject["PositonNo"].ToString());
                     // The show name and axis list come from the file, not from LoadProductItems. A
                     // renamed table entry keeps its old saved text until the file is written
                     // again.
-                    m_loadPositonInfoList[nIndex].PositonShowName = json_axisObject["PositonShowName"].ToString();
-                    m_loadPositonInfoList[nIndex].AxisStringName = json_axisObject["AxisStringName"].ToString();
-                    m_loadPositonInfoList[nIndex].PositonValueString = json_axisObject["PositonValueString"].ToString();
+                    loadPositonInfo.PositonShowName = json_axisObject["PositonShowName"].ToString();
+                    loadPositonInfo.AxisStringName = json_axisObject["AxisStringName"].ToString();
+                    loadPositonInfo.PositonValueString = json_axisObject["PositonValueString"].ToString();
+                    // Stored only once complete, so a bad record leaves the default in its slot.
+                    m_loadPositonInfoList[nIndex] = loadPositonInfo;
                 }
 
                 //3、焊接位置

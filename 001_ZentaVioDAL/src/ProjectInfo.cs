@@ -65,11 +65,7 @@ namespace ZentaVio.DAL
                 // A missing "projectStructure" key throws here, and the default entry is kept.
                 JArray jsonty_arry = JArray.Parse(jsonObj["projectStructure"].ToString());
 
-                // An empty array keeps the default entry; any non-empty array replaces it.
-                if (jsonty_arry.Count > 0)
-                {
-                    m_ProjectStructure.Clear();
-                }
+                List<ProjectStructure> projects = new List<ProjectStructure>();
                 for (int i = 0; i < jsonty_arry.Count; i++)
                 {
                     ProjectStructure temp = new ProjectStructure();
@@ -78,8 +74,15 @@ namespace ZentaVio.DAL
                     // SerialNumber must be a valid Int32 string, or the whole load falls back to
                     // the failure path.
                     temp.SerialNumber = Int32.Parse(jsonInfo["SerialNumber"].ToString());
-                    m_ProjectStructure.Add(temp);
+                    projects.Add(temp);
                 }
+                // An empty array keeps the default entry; any non-empty array replaces it once
+                // every entry has been read.
+                if (jsonty_arry.Count > 0)
+                {
+                    m_ProjectStructure.Clear();
+                }
+                m_ProjectStructure.AddRange(projects);
 
                 m_CurrentSerial = Int32.Parse(jsonObj["currentSerial"].ToString());
                 m_CurrentName = jsonObj["currentName"].ToString();

@@ -35,8 +35,9 @@ namespace ZentaVio.DAL
         //连接
         public bool Connect(string ipadd = "127.0.0.1", int portNumber = 888)
         {
-            // The flag is cleared first, so a failed attempt leaves the client marked as
-            // disconnected even if it was connected before.
+            // An earlier socket is closed and the flag cleared first, so a failed attempt leaves
+            // the client marked as disconnected even if it was connected before.
+            Close();
             m_Connected = false;
             ip = ipadd;
             port = portNumber;
@@ -59,6 +60,7 @@ namespace ZentaVio.DAL
             }
             catch (SocketException ex)
             {
+                client.Close();
                 return false;
             }
             return true;
@@ -83,8 +85,10 @@ namespace ZentaVio.DAL
                         byte[] databuffer = new byte[1024];
                         // A single Receive reads at most 1024 bytes. A reply split across TCP
                         // segments is parsed only in part, and two replies that arrive together
-                        // are parsed as one.
+                        // are parsed as one. 0 bytes means the camera closed the link.
                         int receiveLength = client.Receive(databuffer);
+                        if (receiveLength == 0)
+                            m_Connected = false;
 
                         string receiveMessage = System.Text.Encoding.UTF8.GetString(databuffer, 0, receiveLength);
 
@@ -250,9 +254,9 @@ namespace ZentaVio.DAL
         //关闭连接
         public void Close()
         {
-            // The socket is shut down only while it still counts as connected. m_Connected itself
-            // is not changed here.
-            if (m_Connected && client.Connected)
+            // The socket is shut down and closed; one that cannot be shut down, as after a failed
+            // connect, is still closed. m_Connected itself is not changed here.
+            if (client != null)
             {
                 try
                 {
@@ -261,7 +265,7 @@ namespace ZentaVio.DAL
                 }
                 catch
                 {
-
+                    client.Close();
                 }
             }
         }
@@ -286,6 +290,7 @@ namespace ZentaVio.DAL
         //连接
         public bool Connect(string ipadd = "127.0.0.1", int portNumber = 888)
         {
+            Close();
             m_Connected = false;
             ip = ipadd;
             port = portNumber;
@@ -302,6 +307,7 @@ namespace ZentaVio.DAL
             }
             catch (SocketException ex)
             {
+                client.Close();
                 return false;
             }
             return true;
@@ -369,6 +375,8 @@ namespace ZentaVio.DAL
                         // While this loop runs, it competes with GetImagePos for the same socket.
                         // Whichever call receives first gets the reply.
                         int receiveLength = client.Receive(databuffer);
+                        if (receiveLength == 0)
+                            m_Connected = false;
 
                         string receiveMessage = System.Text.Encoding.UTF8.GetString(databuffer, 0, receiveLength);
 
@@ -476,7 +484,7 @@ namespace ZentaVio.DAL
         //关闭连接
         public void Close()
         {
-            if (m_Connected && client.Connected)
+            if (client != null)
             {
                 try
                 {
@@ -485,7 +493,7 @@ namespace ZentaVio.DAL
                 }
                 catch
                 {
-
+                    client.Close();
                 }
             }
         }
@@ -507,6 +515,7 @@ namespace ZentaVio.DAL
         //连接
         public bool Connect(string ipadd = "127.0.0.1", int portNumber = 888)
         {
+            Close();
             m_Connected = false;
             ip = ipadd;
             port = portNumber;
@@ -523,6 +532,7 @@ namespace ZentaVio.DAL
             }
             catch (SocketException ex)
             {
+                client.Close();
                 return false;
             }
             return true;
@@ -585,6 +595,8 @@ namespace ZentaVio.DAL
                     {
                         byte[] databuffer = new byte[1024];
                         int receiveLength = client.Receive(databuffer);
+                        if (receiveLength == 0)
+                            m_Connected = false;
 
                         string receiveMessage = System.Text.Encoding.UTF8.GetString(databuffer, 0, receiveLength);
 
@@ -691,7 +703,7 @@ namespace ZentaVio.DAL
         //关闭连接
         public void Close()
         {
-            if (m_Connected && client.Connected)
+            if (client != null)
             {
                 try
                 {
@@ -700,7 +712,7 @@ namespace ZentaVio.DAL
                 }
                 catch
                 {
-
+                    client.Close();
                 }
             }
         }
@@ -724,6 +736,7 @@ namespace ZentaVio.DAL
         //连接
         public bool Connect(string ipadd = "127.0.0.1", int portNumber = 888)
         {
+            Close();
             m_Connected = false;
             ip = ipadd;
             port = portNumber;
@@ -740,6 +753,7 @@ namespace ZentaVio.DAL
             }
             catch (SocketException ex)
             {
+                client.Close();
                 return false;
             }
             return true;
@@ -802,6 +816,8 @@ namespace ZentaVio.DAL
                     {
                         byte[] databuffer = new byte[1024];
                         int receiveLength = client.Receive(databuffer);
+                        if (receiveLength == 0)
+                            m_Connected = false;
 
                         string receiveMessage = System.Text.Encoding.UTF8.GetString(databuffer, 0, receiveLength);
 
@@ -908,7 +924,7 @@ namespace ZentaVio.DAL
         //关闭连接
         public void Close()
         {
-            if (m_Connected && client.Connected)
+            if (client != null)
             {
                 try
                 {
@@ -917,7 +933,7 @@ namespace ZentaVio.DAL
                 }
                 catch
                 {
-
+                    client.Close();
                 }
             }
         }

@@ -27,6 +27,7 @@ namespace ZentaVio.DAL
 
         public bool Connect(string ipadd = "127.0.0.1", int portNumber = 888)
         {
+            Close();
             m_Connected = false;
             ip = ipadd;
             port = portNumber;
@@ -45,6 +46,7 @@ namespace ZentaVio.DAL
             }
             catch (SocketException)
             {
+                client.Close();
                 return false;
             }
             return true;
@@ -80,12 +82,15 @@ namespace ZentaVio.DAL
                     {
                         byte[] data = new byte[1024];
                         int idataSize = client.Receive(data);
+                        if (idataSize == 0)
+                            m_Connected = false;
                         string res = Encoding.UTF8.GetString(data, 0, idataSize);
                         if (res.Length > 2)
                         {
                             Log.logOut("ImageSunny DataReceive:" + res);
                             if (res.Contains("C12"))
                             {
+                                m_ImagePosWelding1Or2Ok = 3;//解析失败时为数据返回异常
                                 m_GetImagePos1Or2Ok = true;
                                 string aa = res.Substring(res.IndexOf("C12", 0), res.Length - res.IndexOf("C12", 0));
                                 aa = aa.Substring(0, aa.IndexOf("\r\n", 0));
@@ -122,6 +127,7 @@ namespace ZentaVio.DAL
                             }
                             if (res.Contains("C22"))
                             {
+                                m_ImagePosWelding3Or4Ok = 3;//解析失败时为数据返回异常
                                 m_GetImagePos3Or4Ok = true;
                                 string mu = res.Substring(res.IndexOf("C22", 0), res.Length - res.IndexOf("C22", 0));
                                 mu = mu.Substring(0, mu.IndexOf("\r\n", 0));
@@ -159,10 +165,11 @@ namespace ZentaVio.DAL
 
                             if (res.Contains("C11"))
                             {
+                                m_ImagePosWelding1Or2Ok = 3;//解析失败时为数据返回异常
                                 string aa = res.Substring(res.IndexOf("C11", 0), res.Length - res.IndexOf("C11", 0));
                                 aa = aa.Substring(0, aa.IndexOf("\r\n", 0));
                                 string[] ssc = aa.Split(',');
-                                if (ssc.Length < 4)
+                                if (ssc.Length < 5)
                                 {
                                     m_ImagePosWelding1Or2Ok = 2;
                                     continue;//数据无返回
@@ -185,10 +192,11 @@ namespace ZentaVio.DAL
                             }
                             if (res.Contains("C21"))
                             {
+                                m_ImagePosWelding3Or4Ok = 3;//解析失败时为数据返回异常
                                 string mu = res.Substring(res.IndexOf("C21", 0), res.Length - res.IndexOf("C21", 0));
                                 mu = mu.Substring(0, mu.IndexOf("\r\n", 0));
                                 string[] ssd = mu.Split(',');
-                                if (ssd.Length < 4)
+                                if (ssd.Length < 5)
                                 {
                                     m_ImagePosWelding3Or4Ok = 2;
                                     continue;
@@ -203,7 +211,6 @@ namespace ZentaVio.DAL
                                     m_ImagePosWelding3Or4Ok = 4;
                                     continue;
                                 }
-                                m_ImagePosWelding3Or4Ok = 0;
                                 m_ImagePosWelding3Or4Point[0] = new ImagePosInfo();
                                 m_ImagePosWelding3Or4Point[0].xOffset = double.Parse(ssd[3]);
                                 m_ImagePosWelding3Or4Point[0].yOffset = double.Parse(ssd[4]);
@@ -253,7 +260,7 @@ namespace ZentaVio.DAL
 
         public void Close()
         {
-            if (m_Connected && client.Connected)
+            if (client != null)
             {
                 try
                 {
@@ -263,6 +270,7 @@ namespace ZentaVio.DAL
                 }
                 catch
                 {
+                    client.Close();
                 }
             }
         }
