@@ -472,12 +472,17 @@ namespace ZentaVio.BLL
         /// <returns></returns>
         public static uint MoveHomeOKOld(int axisNumber)
         {
-            // There is no m_bInit check and no timeout here. If the axis never reaches state 1,
-            // this loop does not return.
+            // Like MoveHomeOK, it fails on a closed card and gives up after 500000 ms if the axis
+            // never reaches state 1.
+            if (!m_bInit)
+                return EXEC_FAILURE;
             uint retval;
             bool flag = true;
+            DateTime t1 = DateTime.Now;
             while (flag)
             {
+                if ((DateTime.Now - t1).TotalMilliseconds > 500000)
+                    return EXEC_FAILURE;
                 ushort status = 0;
                 retval = Motion.mAcm_AxGetState(m_Axishand[axisNumber], ref status);
                 if (retval == SUCCESS)
@@ -503,12 +508,12 @@ namespace ZentaVio.BLL
                 double pdPos = 0, pdValue = 0;
                 for (int i = 0; i < (int)m_ulAxisCount; i++)
                 {
-                    // Return codes are not checked. pdPos and pdValue are shared across the loop,
-                    // so a failed read stores whatever the previous axis returned.
-                    Motion.mAcm_AxGetCmdPosition(m_Axishand[i], ref pdPos);
-                    Motion.mAcm_AxGetActualPosition(m_Axishand[i], ref pdValue);
-                    axGetActualPosition[i] = pdValue;
-                    axGetCmdPosition[i] = pdPos;
+                    // A position is stored only when its read succeeds; a failed read keeps the
+                    // axis's last value.
+                    if (Motion.mAcm_AxGetCmdPosition(m_Axishand[i], ref pdPos) == SUCCESS)
+                        axGetCmdPosition[i] = pdPos;
+                    if (Motion.mAcm_AxGetActualPosition(m_Axishand[i], ref pdValue) == SUCCESS)
+                        axGetActualPosition[i] = pdValue;
                 }
             }
             catch (Exception ex)
