@@ -198,7 +198,7 @@ namespace ZentaVio.DAL
                     // Runtime position and state are reset to zero on every load. Only
                     // configuration values come from the file.
                     m_SingleAxisInfo[nIndex].CmdPosition = 0;
-                    m_SingleAxisInfo[nIndex].ActualPosition = (uint)0;
+                    m_SingleAxisInfo[nIndex].ActualPosition = 0;
                     m_SingleAxisInfo[nIndex].AxisState = 0;
                 }
 
@@ -264,9 +264,8 @@ namespace ZentaVio.DAL
                     m_machinePositionDistance[nIndex].Distance4 = Point.Parse(json_axisObject["Distance4"].ToString());
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string sssss = ex.Message;
                 // 1 means any failure during reading or parsing. Every slot still holds either a
                 // default or a loaded value.
                 return 1;

@@ -37,7 +37,6 @@ namespace ZentaVio.DAL
             // never empty, even when the file is missing or unreadable.
             m_ProjectStructure.Clear();
 
-            bool isErr = true;
             ProjectStructure project_default = new ProjectStructure();
             project_default.Name = "default";
             project_default.SerialNumber = 0;
@@ -91,9 +90,8 @@ namespace ZentaVio.DAL
                 m_ProjectfilePath = AppDomain.CurrentDomain.BaseDirectory + @"ParameterData\" + m_CurrentName;
                 return 0;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string e1 = e.Message;
 
             }
 

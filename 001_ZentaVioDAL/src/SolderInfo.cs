@@ -401,10 +401,9 @@ namespace ZentaVio.DAL
                 m_ProjectParameter.DYDistance = double.Parse(jobject["DYDistance"].ToString());
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // The exception message is discarded, and the caller only gets the return code.
-                string str = ex.Message;
                 return 1;
             }
             return 0;

@@ -42,7 +42,6 @@ namespace ZentaVio.DAL
             ip = ipadd;
             port = portNumber;
 
-            byte[] sendData = new byte[1024];
             client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             // IPAddress.Parse runs outside the try block. A malformed address string throws
             // FormatException to the caller instead of returning false.
@@ -112,7 +111,7 @@ namespace ZentaVio.DAL
                             }
                             // The status check ignores case, so "ok" is accepted. Any other status
                             // keeps the previous offsets and sets NG to 1.
-                            if (data[3].ToString().ToUpper() != "OK")
+                            if (data[3].ToUpper() != "OK")
                             {
                                 m_ImagePosInfo.NG = 1;
                                 continue;
@@ -169,9 +168,7 @@ namespace ZentaVio.DAL
                 {
                     // The byte count comes from GetBytes, not from cmd.Length. Non-ASCII text may
                     // encode to more bytes than it has characters.
-                    int leng = cmd.Length;
-                    byte[] dataSend = new byte[leng];
-                    dataSend = Encoding.UTF8.GetBytes(cmd);
+                    byte[] dataSend = Encoding.UTF8.GetBytes(cmd);
                     if (!client.Connected)
                     {
                         return -1;
@@ -230,7 +227,7 @@ namespace ZentaVio.DAL
                             m_ImagePosInfo.NG = 2;
                             return "NG2";
                         }
-                        if (data[3].ToString().ToUpper() != "OK")
+                        if (data[3].ToUpper() != "OK")
                         {
                             m_ImagePosInfo.NG = 1;
                             return "NG2";
@@ -295,7 +292,6 @@ namespace ZentaVio.DAL
             ip = ipadd;
             port = portNumber;
 
-            byte[] sendData = new byte[1024];
             client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             IPEndPoint iep = new IPEndPoint(IPAddress.Parse(ipadd), portNumber);
             try
@@ -326,9 +322,7 @@ namespace ZentaVio.DAL
                     {
                         m_ConnectTiems = 0;
                         string strSend = "H";
-                        int leng = strSend.Length;
-                        byte[] dataSend = new byte[leng];
-                        dataSend = Encoding.UTF8.GetBytes(strSend);
+                        byte[] dataSend = Encoding.UTF8.GetBytes(strSend);
                         client.Send(dataSend);
                     }
                     else
@@ -408,9 +402,7 @@ namespace ZentaVio.DAL
                 }
                 if (m_Connected && client.Connected)
                 {
-                    int leng = cmd.Length;
-                    byte[] dataSend = new byte[leng];
-                    dataSend = Encoding.UTF8.GetBytes(cmd);
+                    byte[] dataSend = Encoding.UTF8.GetBytes(cmd);
                     if (!client.Connected)
                     {
                         return -1;
@@ -460,7 +452,7 @@ namespace ZentaVio.DAL
                             m_ImagePosInfo.NG = 2;
                             return "NG2";
                         }
-                        if (data[3].ToString().ToUpper() != "OK")
+                        if (data[3].ToUpper() != "OK")
                         {
                             m_ImagePosInfo.NG = 1;
                             return "NG2";
@@ -520,7 +512,6 @@ namespace ZentaVio.DAL
             ip = ipadd;
             port = portNumber;
 
-            byte[] sendData = new byte[1024];
             client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             IPEndPoint iep = new IPEndPoint(IPAddress.Parse(ipadd), portNumber);
             try
@@ -553,9 +544,7 @@ namespace ZentaVio.DAL
                     {
                         m_ConnectTiems = 0;
                         string strSend = "H";
-                        int leng = strSend.Length;
-                        byte[] dataSend = new byte[leng];
-                        dataSend = Encoding.UTF8.GetBytes(strSend);
+                        byte[] dataSend = Encoding.UTF8.GetBytes(strSend);
                         client.Send(dataSend);
                     }
                     else
@@ -628,9 +617,7 @@ namespace ZentaVio.DAL
                 }
                 if (m_Connected && client.Connected)
                 {
-                    int leng = cmd.Length;
-                    byte[] dataSend = new byte[leng];
-                    dataSend = Encoding.UTF8.GetBytes(cmd);
+                    byte[] dataSend = Encoding.UTF8.GetBytes(cmd);
                     if (!client.Connected)
                     {
                         return -1;
@@ -679,7 +666,7 @@ namespace ZentaVio.DAL
                             m_ImagePosInfo.NG = 2;
                             return "NG2";
                         }
-                        if (data[3].ToString().ToUpper() != "OK")
+                        if (data[3].ToUpper() != "OK")
                         {
                             m_ImagePosInfo.NG = 1;
                             return "NG2";
@@ -741,7 +728,6 @@ namespace ZentaVio.DAL
             ip = ipadd;
             port = portNumber;
 
-            byte[] sendData = new byte[1024];
             client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             IPEndPoint iep = new IPEndPoint(IPAddress.Parse(ipadd), portNumber);
             try
@@ -774,9 +760,7 @@ namespace ZentaVio.DAL
                     {
                         m_ConnectTiems = 0;
                         string strSend = "H";
-                        int leng = strSend.Length;
-                        byte[] dataSend = new byte[leng];
-                        dataSend = Encoding.UTF8.GetBytes(strSend);
+                        byte[] dataSend = Encoding.UTF8.GetBytes(strSend);
                         client.Send(dataSend);
                     }
                     else
@@ -849,9 +833,7 @@ namespace ZentaVio.DAL
                 }
                 if (m_Connected && client.Connected)
                 {
-                    int leng = cmd.Length;
-                    byte[] dataSend = new byte[leng];
-                    dataSend = Encoding.UTF8.GetBytes(cmd);
+                    byte[] dataSend = Encoding.UTF8.GetBytes(cmd);
                     if (!client.Connected)
                     {
                         return -1;
@@ -900,7 +882,7 @@ namespace ZentaVio.DAL
                             m_ImagePosInfo.NG = 2;
                             return "NG2";
                         }
-                        if (data[3].ToString().ToUpper() != "OK")
+                        if (data[3].ToUpper() != "OK")
                         {
                             m_ImagePosInfo.NG = 1;
                             return "NG2";

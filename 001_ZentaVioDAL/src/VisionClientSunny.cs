@@ -31,7 +31,6 @@ namespace ZentaVio.DAL
             m_Connected = false;
             ip = ipadd;
             port = portNumber;
-            byte[] data = new byte[1024];
             client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             IPEndPoint endpoint = new IPEndPoint(System.Net.IPAddress.Parse(ipadd), portNumber);
 
@@ -244,9 +243,7 @@ namespace ZentaVio.DAL
                 }
                 if (m_Connected && client.Connected)
                 {
-                    int length = cmd.Length;
-                    byte[] data = new byte[length];
-                    data = Encoding.UTF8.GetBytes(cmd);
+                    byte[] data = Encoding.UTF8.GetBytes(cmd);
                     if (!client.Connected)
                         return -1;
                     return client.Send(data);
