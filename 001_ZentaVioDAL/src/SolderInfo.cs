@@ -161,40 +161,40 @@ namespace ZentaVio.DAL
                 // left entries updates indexes 0 to 9, and indexes 10 to 31 keep their defaults.
                 for (int i = 0; i < jarray.Count; i++)
                 {
-                    JObject jarray1 = JObject.Parse(jarray[i].ToString());
+                    JObject entry = JObject.Parse(jarray[i].ToString());
                     // A new Solder is created for each entry.
                     m_leftSolder[i] = new Solder();
-                    m_leftSolder[i].Number = int.Parse(jarray1["Number"].ToString());
-                    m_leftSolder[i].LaserEnergy = Double.Parse(jarray1["LaserEnergy"].ToString());
-                    m_leftSolder[i].LaserEnergyMax = Double.Parse(jarray1["LaserEnergyMax"].ToString());
-                    m_leftSolder[i].LaserEnergyMin = Double.Parse(jarray1["LaserEnergyMin"].ToString());
-                    m_leftSolder[i].LaserPower = Double.Parse(jarray1["LaserPower"].ToString());
-                    m_leftSolder[i].LaserPowerMax = Double.Parse(jarray1["LaserPowerMax"].ToString());
-                    m_leftSolder[i].LaserPowerMin = Double.Parse(jarray1["LaserPowerMin"].ToString());
-                    m_leftSolder[i].LaserTime = Double.Parse(jarray1["LaserTime"].ToString());
-                    m_leftSolder[i].LaserTimeMax = Double.Parse(jarray1["LaserTimeMax"].ToString());
-                    m_leftSolder[i].LaserTimeMin = Double.Parse(jarray1["LaserTimeMin"].ToString());
-                    m_leftSolder[i].ShootingPressure = Double.Parse(jarray1["ShootingPressure"].ToString());
-                    m_leftSolder[i].HaveBallPressure = Double.Parse(jarray1["HaveBallPressure"].ToString());
+                    m_leftSolder[i].Number = int.Parse(entry["Number"].ToString());
+                    m_leftSolder[i].LaserEnergy = Double.Parse(entry["LaserEnergy"].ToString());
+                    m_leftSolder[i].LaserEnergyMax = Double.Parse(entry["LaserEnergyMax"].ToString());
+                    m_leftSolder[i].LaserEnergyMin = Double.Parse(entry["LaserEnergyMin"].ToString());
+                    m_leftSolder[i].LaserPower = Double.Parse(entry["LaserPower"].ToString());
+                    m_leftSolder[i].LaserPowerMax = Double.Parse(entry["LaserPowerMax"].ToString());
+                    m_leftSolder[i].LaserPowerMin = Double.Parse(entry["LaserPowerMin"].ToString());
+                    m_leftSolder[i].LaserTime = Double.Parse(entry["LaserTime"].ToString());
+                    m_leftSolder[i].LaserTimeMax = Double.Parse(entry["LaserTimeMax"].ToString());
+                    m_leftSolder[i].LaserTimeMin = Double.Parse(entry["LaserTimeMin"].ToString());
+                    m_leftSolder[i].ShootingPressure = Double.Parse(entry["ShootingPressure"].ToString());
+                    m_leftSolder[i].HaveBallPressure = Double.Parse(entry["HaveBallPressure"].ToString());
                 }
 
                 jarray = JArray.Parse(obj["rightSolderList"].ToString());
                 for (int i = 0; i < jarray.Count; i++)
                 {
-                    JObject jarray1 = JObject.Parse(jarray[i].ToString());
+                    JObject entry = JObject.Parse(jarray[i].ToString());
                     m_rightSolder[i] = new Solder();
-                    m_rightSolder[i].Number = int.Parse(jarray1["Number"].ToString());
-                    m_rightSolder[i].LaserEnergy = Double.Parse(jarray1["LaserEnergy"].ToString());
-                    m_rightSolder[i].LaserEnergyMax = Double.Parse(jarray1["LaserEnergyMax"].ToString());
-                    m_rightSolder[i].LaserEnergyMin = Double.Parse(jarray1["LaserEnergyMin"].ToString());
-                    m_rightSolder[i].LaserPower = Double.Parse(jarray1["LaserPower"].ToString());
-                    m_rightSolder[i].LaserPowerMax = Double.Parse(jarray1["LaserPowerMax"].ToString());
-                    m_rightSolder[i].LaserPowerMin = Double.Parse(jarray1["LaserPowerMin"].ToString());
-                    m_rightSolder[i].LaserTime = Double.Parse(jarray1["LaserTime"].ToString());
-                    m_rightSolder[i].LaserTimeMax = Double.Parse(jarray1["LaserTimeMax"].ToString());
-                    m_rightSolder[i].LaserTimeMin = Double.Parse(jarray1["LaserTimeMin"].ToString());
-                    m_rightSolder[i].ShootingPressure = Double.Parse(jarray1["ShootingPressure"].ToString());
-                    m_rightSolder[i].HaveBallPressure = Double.Parse(jarray1["HaveBallPressure"].ToString());
+                    m_rightSolder[i].Number = int.Parse(entry["Number"].ToString());
+                    m_rightSolder[i].LaserEnergy = Double.Parse(entry["LaserEnergy"].ToString());
+                    m_rightSolder[i].LaserEnergyMax = Double.Parse(entry["LaserEnergyMax"].ToString());
+                    m_rightSolder[i].LaserEnergyMin = Double.Parse(entry["LaserEnergyMin"].ToString());
+                    m_rightSolder[i].LaserPower = Double.Parse(entry["LaserPower"].ToString());
+                    m_rightSolder[i].LaserPowerMax = Double.Parse(entry["LaserPowerMax"].ToString());
+                    m_rightSolder[i].LaserPowerMin = Double.Parse(entry["LaserPowerMin"].ToString());
+                    m_rightSolder[i].LaserTime = Double.Parse(entry["LaserTime"].ToString());
+                    m_rightSolder[i].LaserTimeMax = Double.Parse(entry["LaserTimeMax"].ToString());
+                    m_rightSolder[i].LaserTimeMin = Double.Parse(entry["LaserTimeMin"].ToString());
+                    m_rightSolder[i].ShootingPressure = Double.Parse(entry["ShootingPressure"].ToString());
+                    m_rightSolder[i].HaveBallPressure = Double.Parse(entry["HaveBallPressure"].ToString());
                 }
 
                 // List A comes from the key "solderDotList", which has no letter suffix. This is
@@ -202,11 +202,11 @@ namespace ZentaVio.DAL
                 jarray = JArray.Parse(obj["solderDotList"].ToString());
                 for (int i = 0; i < jarray.Count; i++)
                 {
-                    JObject jarray1 = JObject.Parse(jarray[i].ToString());
+                    JObject entry = JObject.Parse(jarray[i].ToString());
                     m_DotListA[i] = new SolderDot();
-                    m_DotListA[i].Number = int.Parse(jarray1["Number"].ToString());
+                    m_DotListA[i].Number = int.Parse(entry["Number"].ToString());
 
-                    string channnel = jarray1["ChannnelNumber"].ToString();
+                    string channnel = entry["ChannnelNumber"].ToString();
                     var number = JArray.Parse(channnel);
                     List<int> iList = new List<int>();
                     for (int j = 0; j < number.Count; j++)
@@ -232,11 +232,11 @@ namespace ZentaVio.DAL
                     jarray = JArray.Parse(obj["solderDotListB"].ToString());
                     for (int i = 0; i < jarray.Count; i++)
                     {
-                        JObject jarray1 = JObject.Parse(jarray[i].ToString());
+                        JObject entry = JObject.Parse(jarray[i].ToString());
                         m_DotListB[i] = new SolderDot();
-                        m_DotListB[i].Number = int.Parse(jarray1["Number"].ToString());
+                        m_DotListB[i].Number = int.Parse(entry["Number"].ToString());
 
-                        string channnel = jarray1["ChannnelNumber"].ToString();
+                        string channnel = entry["ChannnelNumber"].ToString();
                         var number = JArray.Parse(channnel);
                         List<int> iList = new List<int>();
                         for (int j = 0; j < number.Count; j++)
@@ -259,11 +259,11 @@ namespace ZentaVio.DAL
                     jarray = JArray.Parse(obj["solderDotListC"].ToString());
                     for (int i = 0; i < jarray.Count; i++)
                     {
-                        JObject jarray1 = JObject.Parse(jarray[i].ToString());
+                        JObject entry = JObject.Parse(jarray[i].ToString());
                         m_DotListC[i] = new SolderDot();
-                        m_DotListC[i].Number = int.Parse(jarray1["Number"].ToString());
+                        m_DotListC[i].Number = int.Parse(entry["Number"].ToString());
 
-                        string channnel = jarray1["ChannnelNumber"].ToString();
+                        string channnel = entry["ChannnelNumber"].ToString();
                         var number = JArray.Parse(channnel);
                         List<int> iList = new List<int>();
                         for (int j = 0; j < number.Count; j++)
@@ -284,11 +284,11 @@ namespace ZentaVio.DAL
                     jarray = JArray.Parse(obj["solderDotListD"].ToString());
                     for (int i = 0; i < jarray.Count; i++)
                     {
-                        JObject jarray1 = JObject.Parse(jarray[i].ToString());
+                        JObject entry = JObject.Parse(jarray[i].ToString());
                         m_DotListD[i] = new SolderDot();
-                        m_DotListD[i].Number = int.Parse(jarray1["Number"].ToString());
+                        m_DotListD[i].Number = int.Parse(entry["Number"].ToString());
 
-                        string channnel = jarray1["ChannnelNumber"].ToString();
+                        string channnel = entry["ChannnelNumber"].ToString();
                         var number = JArray.Parse(channnel);
                         List<int> iList = new List<int>();
                         for (int j = 0; j < number.Count; j++)

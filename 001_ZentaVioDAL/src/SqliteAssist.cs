@@ -221,12 +221,12 @@ OPERATE_CONTENT VARCHAR(512))";
                 DataTable dt = GetDataTable(sql, null);
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    OperationInfoDetail userInfo = new OperationInfoDetail();
-                    userInfo.Log_No = int.Parse(dt.Rows[i]["LOG_NO"].ToString());
-                    userInfo.LoginName = dt.Rows[i]["LOGIN_NAME"].ToString();
-                    userInfo.OperateContent = dt.Rows[i]["OPERATE_CONTENT"].ToString();
-                    userInfo.OperateTime = dt.Rows[i]["OPERATE_TIME"].ToString();
-                    OperationInfoDetailList.Add(userInfo);
+                    OperationInfoDetail operationInfo = new OperationInfoDetail();
+                    operationInfo.Log_No = int.Parse(dt.Rows[i]["LOG_NO"].ToString());
+                    operationInfo.LoginName = dt.Rows[i]["LOGIN_NAME"].ToString();
+                    operationInfo.OperateContent = dt.Rows[i]["OPERATE_CONTENT"].ToString();
+                    operationInfo.OperateTime = dt.Rows[i]["OPERATE_TIME"].ToString();
+                    OperationInfoDetailList.Add(operationInfo);
                 }
             }
             catch (System.Exception)

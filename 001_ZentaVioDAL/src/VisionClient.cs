@@ -65,7 +65,7 @@ namespace ZentaVio.DAL
             return true;
         }
 
-        int m_ConnectTiems = 0;
+        int m_ConnectTimes = 0;
 
         /// <summary>
         /// Background reader that parses every reply as it arrives. Replies of two characters or
@@ -309,7 +309,7 @@ namespace ZentaVio.DAL
             return true;
         }
 
-        int m_ConnectTiems = 0;
+        int m_ConnectTimes = 0;
         //心跳包
         private void HeartMsg()
         {
@@ -320,7 +320,7 @@ namespace ZentaVio.DAL
                     Thread.Sleep(10000);
                     if (m_Connected && client.Connected)
                     {
-                        m_ConnectTiems = 0;
+                        m_ConnectTimes = 0;
                         string strSend = "H";
                         byte[] dataSend = Encoding.UTF8.GetBytes(strSend);
                         client.Send(dataSend);
@@ -331,10 +331,10 @@ namespace ZentaVio.DAL
                         // and reapplies the timeouts.
                         if (!Connect(ip, port))
                         {
-                            m_ConnectTiems++;
+                            m_ConnectTimes++;
                         }
                         Thread.Sleep(2000);
-                        if (m_ConnectTiems > 10)
+                        if (m_ConnectTimes > 10)
                         {
                             m_Connected = false;
                             // Abort on the current thread raises ThreadAbortException. The catch
@@ -529,7 +529,7 @@ namespace ZentaVio.DAL
             return true;
         }
 
-        int m_ConnectTiems = 0;
+        int m_ConnectTimes = 0;
         //心跳包
         private void HeartMsg()
         {
@@ -542,7 +542,7 @@ namespace ZentaVio.DAL
                     Thread.Sleep(10000);
                     if (m_Connected && client.Connected)
                     {
-                        m_ConnectTiems = 0;
+                        m_ConnectTimes = 0;
                         string strSend = "H";
                         byte[] dataSend = Encoding.UTF8.GetBytes(strSend);
                         client.Send(dataSend);
@@ -551,10 +551,10 @@ namespace ZentaVio.DAL
                     {
                         if (!Connect(ip, port))
                         {
-                            m_ConnectTiems++;
+                            m_ConnectTimes++;
                         }
                         Thread.Sleep(2000);
-                        if (m_ConnectTiems > 10)
+                        if (m_ConnectTimes > 10)
                         {
                             m_Connected = false;
                             m_HeartThread.Abort();
@@ -745,7 +745,7 @@ namespace ZentaVio.DAL
             return true;
         }
 
-        int m_ConnectTiems = 0;
+        int m_ConnectTimes = 0;
         //心跳包
         private void HeartMsg()
         {
@@ -758,7 +758,7 @@ namespace ZentaVio.DAL
                     Thread.Sleep(10000);
                     if (m_Connected && client.Connected)
                     {
-                        m_ConnectTiems = 0;
+                        m_ConnectTimes = 0;
                         string strSend = "H";
                         byte[] dataSend = Encoding.UTF8.GetBytes(strSend);
                         client.Send(dataSend);
@@ -767,10 +767,10 @@ namespace ZentaVio.DAL
                     {
                         if (!Connect(ip, port))
                         {
-                            m_ConnectTiems++;
+                            m_ConnectTimes++;
                         }
                         Thread.Sleep(2000);
-                        if (m_ConnectTiems > 10)
+                        if (m_ConnectTimes > 10)
                         {
                             m_Connected = false;
                             m_HeartThread.Abort();

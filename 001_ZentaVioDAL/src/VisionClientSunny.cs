@@ -91,25 +91,25 @@ namespace ZentaVio.DAL
                             {
                                 m_ImagePosWelding1Or2Ok = 3;//解析失败时为数据返回异常
                                 m_GetImagePos1Or2Ok = true;
-                                string aa = res.Substring(res.IndexOf("C12", 0), res.Length - res.IndexOf("C12", 0));
-                                aa = aa.Substring(0, aa.IndexOf("\r\n", 0));
-                                string[] ssc = aa.Split(',');
-                                if (ssc.Length < 7)
+                                string reply = res.Substring(res.IndexOf("C12", 0), res.Length - res.IndexOf("C12", 0));
+                                reply = reply.Substring(0, reply.IndexOf("\r\n", 0));
+                                string[] fields = reply.Split(',');
+                                if (fields.Length < 7)
                                 {
                                     m_ImagePosWelding1Or2Ok = 2;
                                     continue;//数据无返回
                                 }
-                                if (ssc[0] != "C12")
+                                if (fields[0] != "C12")
                                 {
                                     m_ImagePosWelding1Or2Ok = 3;
                                     continue;//数据返回异常
                                 }
-                                if (int.Parse(ssc[2]) != 2)//视觉程序的样本个数
+                                if (int.Parse(fields[2]) != 2)//视觉程序的样本个数
                                 {
                                     m_ImagePosWelding1Or2Ok = 4;
                                     continue;
                                 }
-                                if (int.Parse(ssc[1]) != 1)//NG
+                                if (int.Parse(fields[1]) != 1)//NG
                                 {
                                     m_ImagePosWelding1Or2Ok = 4;
                                     continue;
@@ -117,8 +117,8 @@ namespace ZentaVio.DAL
                                 for (int i = 0; i < m_DotNumber1Or2; i++)
                                 {
                                     m_ImagePosWelding1Or2Point[i] = new ImagePosInfo();
-                                    m_ImagePosWelding1Or2Point[i].xOffset = double.Parse(ssc[3 + i * 2]);
-                                    m_ImagePosWelding1Or2Point[i].yOffset = double.Parse(ssc[4 + i * 2]);
+                                    m_ImagePosWelding1Or2Point[i].xOffset = double.Parse(fields[3 + i * 2]);
+                                    m_ImagePosWelding1Or2Point[i].yOffset = double.Parse(fields[4 + i * 2]);
                                     m_ImagePosWelding1Or2Point[i] = PixelToMM(m_ImagePosWelding1Or2Point[i]);
                                 }
 
@@ -128,25 +128,25 @@ namespace ZentaVio.DAL
                             {
                                 m_ImagePosWelding3Or4Ok = 3;//解析失败时为数据返回异常
                                 m_GetImagePos3Or4Ok = true;
-                                string mu = res.Substring(res.IndexOf("C22", 0), res.Length - res.IndexOf("C22", 0));
-                                mu = mu.Substring(0, mu.IndexOf("\r\n", 0));
-                                string[] ssd = mu.Split(',');
-                                if (ssd.Length < 7)
+                                string reply = res.Substring(res.IndexOf("C22", 0), res.Length - res.IndexOf("C22", 0));
+                                reply = reply.Substring(0, reply.IndexOf("\r\n", 0));
+                                string[] fields = reply.Split(',');
+                                if (fields.Length < 7)
                                 {
                                     m_ImagePosWelding3Or4Ok = 2;
                                     continue;
                                 }
-                                if (ssd[0] != "C22")
+                                if (fields[0] != "C22")
                                 {
                                     m_ImagePosWelding3Or4Ok = 3;
                                     continue;
                                 }
-                                if (int.Parse(ssd[2]) != 2)//视觉程序的样本个数
+                                if (int.Parse(fields[2]) != 2)//视觉程序的样本个数
                                 {
                                     m_ImagePosWelding3Or4Ok = 4;
                                     continue;
                                 }
-                                if (int.Parse(ssd[1]) != 1)//NG
+                                if (int.Parse(fields[1]) != 1)//NG
                                 {
                                     m_ImagePosWelding3Or4Ok = 4;
                                     continue;
@@ -155,8 +155,8 @@ namespace ZentaVio.DAL
                                 for (int i = 0; i < m_DotNumber3Or4; i++)
                                 {
                                     m_ImagePosWelding3Or4Point[i] = new ImagePosInfo();
-                                    m_ImagePosWelding3Or4Point[i].xOffset = double.Parse(ssd[3 + i * 2]);
-                                    m_ImagePosWelding3Or4Point[i].yOffset = double.Parse(ssd[4 + i * 2]);
+                                    m_ImagePosWelding3Or4Point[i].xOffset = double.Parse(fields[3 + i * 2]);
+                                    m_ImagePosWelding3Or4Point[i].yOffset = double.Parse(fields[4 + i * 2]);
                                     m_ImagePosWelding3Or4Point[i] = PixelToMM(m_ImagePosWelding3Or4Point[i], 1);
                                 }
                                 m_ImagePosWelding3Or4Ok = 0;
@@ -165,54 +165,54 @@ namespace ZentaVio.DAL
                             if (res.Contains("C11"))
                             {
                                 m_ImagePosWelding1Or2Ok = 3;//解析失败时为数据返回异常
-                                string aa = res.Substring(res.IndexOf("C11", 0), res.Length - res.IndexOf("C11", 0));
-                                aa = aa.Substring(0, aa.IndexOf("\r\n", 0));
-                                string[] ssc = aa.Split(',');
-                                if (ssc.Length < 5)
+                                string reply = res.Substring(res.IndexOf("C11", 0), res.Length - res.IndexOf("C11", 0));
+                                reply = reply.Substring(0, reply.IndexOf("\r\n", 0));
+                                string[] fields = reply.Split(',');
+                                if (fields.Length < 5)
                                 {
                                     m_ImagePosWelding1Or2Ok = 2;
                                     continue;//数据无返回
                                 }
-                                if (ssc[0] != "C11")
+                                if (fields[0] != "C11")
                                 {
                                     m_ImagePosWelding1Or2Ok = 3;
                                     continue;//数据返回异常
                                 }
-                                if (int.Parse(ssc[1]) != 1)//NG
+                                if (int.Parse(fields[1]) != 1)//NG
                                 {
                                     m_ImagePosWelding1Or2Ok = 4;
                                     continue;
                                 }
                                 m_ImagePosWelding1Or2Point[0] = new ImagePosInfo();
-                                m_ImagePosWelding1Or2Point[0].xOffset = double.Parse(ssc[3]);
-                                m_ImagePosWelding1Or2Point[0].yOffset = double.Parse(ssc[4]);
+                                m_ImagePosWelding1Or2Point[0].xOffset = double.Parse(fields[3]);
+                                m_ImagePosWelding1Or2Point[0].yOffset = double.Parse(fields[4]);
                                 m_ImagePosWelding1Or2Point[0] = PixelToMM(m_ImagePosWelding1Or2Point[0]);
                                 m_ImagePosWelding1Or2Ok = 0;
                             }
                             if (res.Contains("C21"))
                             {
                                 m_ImagePosWelding3Or4Ok = 3;//解析失败时为数据返回异常
-                                string mu = res.Substring(res.IndexOf("C21", 0), res.Length - res.IndexOf("C21", 0));
-                                mu = mu.Substring(0, mu.IndexOf("\r\n", 0));
-                                string[] ssd = mu.Split(',');
-                                if (ssd.Length < 5)
+                                string reply = res.Substring(res.IndexOf("C21", 0), res.Length - res.IndexOf("C21", 0));
+                                reply = reply.Substring(0, reply.IndexOf("\r\n", 0));
+                                string[] fields = reply.Split(',');
+                                if (fields.Length < 5)
                                 {
                                     m_ImagePosWelding3Or4Ok = 2;
                                     continue;
                                 }
-                                if (ssd[0] != "C21")
+                                if (fields[0] != "C21")
                                 {
                                     m_ImagePosWelding3Or4Ok = 3;
                                     continue;
                                 }
-                                if (int.Parse(ssd[1]) != 1)//NG
+                                if (int.Parse(fields[1]) != 1)//NG
                                 {
                                     m_ImagePosWelding3Or4Ok = 4;
                                     continue;
                                 }
                                 m_ImagePosWelding3Or4Point[0] = new ImagePosInfo();
-                                m_ImagePosWelding3Or4Point[0].xOffset = double.Parse(ssd[3]);
-                                m_ImagePosWelding3Or4Point[0].yOffset = double.Parse(ssd[4]);
+                                m_ImagePosWelding3Or4Point[0].xOffset = double.Parse(fields[3]);
+                                m_ImagePosWelding3Or4Point[0].yOffset = double.Parse(fields[4]);
                                 m_ImagePosWelding3Or4Point[0] = PixelToMM(m_ImagePosWelding3Or4Point[0], 1);
                                 m_ImagePosWelding3Or4Ok = 0;
                             }

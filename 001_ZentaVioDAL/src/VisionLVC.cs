@@ -13,33 +13,33 @@ namespace ZentaVio.DAL
 
         public static int InitCameraConnect()
         {
-            int haveNomalCameraCount = 0;
+            int failedCameraCount = 0;
             if (!m_VisionClientAY1UD.Connect(ParameterData.m_ParameterCamera[0].IP, ParameterData.m_ParameterCamera[0].Port))
             {
                 MessageBox.Show("AY1UD链接失败！");
-                haveNomalCameraCount++;
+                failedCameraCount++;
             }
             if (!m_VisionClientBY1UD.Connect(ParameterData.m_ParameterCamera[1].IP, ParameterData.m_ParameterCamera[1].Port))
             {
                 MessageBox.Show("BY1UD链接失败！");
-                haveNomalCameraCount++;
+                failedCameraCount++;
             }
             if (!m_VisionClientAY4UD.Connect(ParameterData.m_ParameterCamera[2].IP, ParameterData.m_ParameterCamera[2].Port))
             {
                 MessageBox.Show("AY4UD链接失败！");
-                haveNomalCameraCount++;
+                failedCameraCount++;
             }
             if (!m_VisionClientBY4UD.Connect(ParameterData.m_ParameterCamera[3].IP, ParameterData.m_ParameterCamera[3].Port))
             {
                 MessageBox.Show("BY4UD链接失败！");
-                haveNomalCameraCount++;
+                failedCameraCount++;
             }
             if (!m_VisionClientSunny.Connect(ParameterData.m_ParameterCamera[4].IP, ParameterData.m_ParameterCamera[4].Port))
             {
                 MessageBox.Show("Sunny相机链接失败！");
-                haveNomalCameraCount++;
+                failedCameraCount++;
             }
-            return haveNomalCameraCount;
+            return failedCameraCount;
         }
 
         public static void ReleaseCameraConnect()
