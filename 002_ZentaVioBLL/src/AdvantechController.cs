@@ -64,21 +64,21 @@ namespace ZentaVio.BLL
         /// <summary>
         /// JOG开始
         /// </summary>
-        /// <param name="axisNmuber">轴编号</param>
+        /// <param name="axisNumber">轴编号</param>
         /// <param name="ExtDrvMode"></param>
         /// <returns></returns>
-        public static uint JogStart(int axisNmuber, ushort ExtDrvMode = 0)
+        public static uint JogStart(int axisNumber, ushort ExtDrvMode = 0)
         {
             if (!m_bInit)
                 return EXEC_FAILURE;
             // External drive is enabled before the jog starts. JogStop reverses both steps in the
             // opposite order.
-            uint retval = Motion.mAcm_AxSetExtDrive(m_Axishand[axisNmuber], 1);
+            uint retval = Motion.mAcm_AxSetExtDrive(m_Axishand[axisNumber], 1);
             if (retval != SUCCESS)
             {
                 return retval;
             }
-            retval = Motion.mAcm_AxJog(m_Axishand[axisNmuber], ExtDrvMode);
+            retval = Motion.mAcm_AxJog(m_Axishand[axisNumber], ExtDrvMode);
             if (retval != SUCCESS)
             {
                 return retval;
@@ -89,21 +89,21 @@ namespace ZentaVio.BLL
         /// <summary>
         /// JOG停止
         /// </summary>
-        /// <param name="axisNmuber">轴编号</param>
+        /// <param name="axisNumber">轴编号</param>
         /// <returns></returns>
-        public static uint JogStop(int axisNmuber)
+        public static uint JogStop(int axisNumber)
         {
             if (!m_bInit)
                 return EXEC_FAILURE;
             // The axis is decelerated to a stop before external drive is switched off. If the stop
             // fails, external drive is left on.
-            uint retval = Motion.mAcm_AxStopDec(m_Axishand[axisNmuber]);
+            uint retval = Motion.mAcm_AxStopDec(m_Axishand[axisNumber]);
             if (retval != SUCCESS)
             {
                 return retval;
             }
 
-            retval = Motion.mAcm_AxSetExtDrive(m_Axishand[axisNmuber], 0);
+            retval = Motion.mAcm_AxSetExtDrive(m_Axishand[axisNumber], 0);
             if (retval != SUCCESS)
             {
                 return retval;
@@ -114,8 +114,8 @@ namespace ZentaVio.BLL
         /// <summary>
         /// 设置轴的JOG速度等行为参数
         /// </summary>
-        /// <param name="axisNmuber">轴编号</param>
-        public static void SetjogPara(int axisNmuber)
+        /// <param name="axisNumber">轴编号</param>
+        public static void SetjogPara(int axisNumber)
         {
             uint retval;
             // The jog profile is fixed in code, with velocity 50000, acceleration and deceleration
@@ -123,32 +123,32 @@ namespace ZentaVio.BLL
             // message is built but never returned.
             double jogVL = 50000, jogVh = 50000, jogAcc = 5000000, jogDec = 5000000;
             uint vhtime = 100;
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNmuber], PRF_JOGVELLOW, jogVL);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGVELLOW, jogVL);
             string retstr;
             if (retval != SUCCESS)
             {
                 retstr = "Set low velocity failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
                 return;
             }
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNmuber], PRF_JOGVELHIGH, jogVh);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGVELHIGH, jogVh);
             if (retval != SUCCESS)
             {
                 retstr = "Set high velocity failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
                 return;
             }
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNmuber], PRF_JOGACC, jogAcc);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGACC, jogAcc);
             if (retval != SUCCESS)
             {
                 retstr = "Set acceleration failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
                 return;
             }
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNmuber], PRF_JOGDEC, jogDec);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGDEC, jogDec);
             if (retval != SUCCESS)
             {
                 retstr = "Set deceleration failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
                 return;
             }
-            retval = Motion.mAcm_SetU32Property(m_Axishand[axisNmuber], PRF_JOGVLTIME, vhtime);
+            retval = Motion.mAcm_SetU32Property(m_Axishand[axisNumber], PRF_JOGVLTIME, vhtime);
             if (retval != SUCCESS)
             {
                 retstr = "Set jog velocity low time failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
@@ -156,45 +156,45 @@ namespace ZentaVio.BLL
             }
             // Reads the jog values back from the card. The results are kept only in locals, so
             // this has no effect outside the method.
-            GetAxisVelParam(axisNmuber);
+            GetAxisVelParam(axisNumber);
 
         }
 
         /// <summary>  
         /// 获取轴的速度相关参数
         /// </summary>
-        /// <param name="axisNmuber">轴编号</param>
-        private static void GetAxisVelParam(int axisNmuber)
+        /// <param name="axisNumber">轴编号</param>
+        private static void GetAxisVelParam(int axisNumber)
         {
             double jogVL = 0, jogVH = 0, jogAcc = 0, jogDec = 0;
             uint vhTime = 0;
             uint retval;
             string retstr = "";
-            retval = Motion.mAcm_GetF64Property(m_Axishand[axisNmuber], PRF_JOGVELLOW, ref jogVL);
+            retval = Motion.mAcm_GetF64Property(m_Axishand[axisNumber], PRF_JOGVELLOW, ref jogVL);
             if (retval != SUCCESS)
             {
                 retstr = "Get low velocity failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
                 return;
             }
-            retval = Motion.mAcm_GetF64Property(m_Axishand[axisNmuber], PRF_JOGVELHIGH, ref jogVH);
+            retval = Motion.mAcm_GetF64Property(m_Axishand[axisNumber], PRF_JOGVELHIGH, ref jogVH);
             if (retval != SUCCESS)
             {
                 retstr = "Get High velocity failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
                 return;
             }
-            retval = Motion.mAcm_GetF64Property(m_Axishand[axisNmuber], PRF_JOGACC, ref jogAcc);
+            retval = Motion.mAcm_GetF64Property(m_Axishand[axisNumber], PRF_JOGACC, ref jogAcc);
             if (retval != SUCCESS)
             {
                 retstr = "Get acceleration  failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
                 return;
             }
-            retval = Motion.mAcm_GetF64Property(m_Axishand[axisNmuber], PRF_JOGDEC, ref jogDec);
+            retval = Motion.mAcm_GetF64Property(m_Axishand[axisNumber], PRF_JOGDEC, ref jogDec);
             if (retval != SUCCESS)
             {
                 retstr = "Get deceleration  failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
                 return;
             }
-            retval = Motion.mAcm_GetU32Property(m_Axishand[axisNmuber], PRF_JOGVLTIME, ref vhTime);
+            retval = Motion.mAcm_GetU32Property(m_Axishand[axisNumber], PRF_JOGVLTIME, ref vhTime);
             if (retval != SUCCESS)
             {
                 retstr = "Get jog VH time  failed with error code: [0x" + Convert.ToString(retval, 16) + "]";
@@ -207,25 +207,25 @@ namespace ZentaVio.BLL
         /// 设置点到点速度参数
         /// </summary>
         /// <param name="axisNumber"></param>
-        /// <param name="axHomeVelLow"></param>
-        /// <param name="axHomeVelHigh"></param>
-        /// <param name="axHomeAcc"></param>
-        /// <param name="axHomeDec"></param>
+        /// <param name="axVelLow"></param>
+        /// <param name="axVelHigh"></param>
+        /// <param name="axAcc"></param>
+        /// <param name="axDec"></param>
         /// <returns></returns>
-        public static bool SetAxisPToPParam(int axisNumber, double axHomeVelLow, double axHomeVelHigh, double axHomeAcc, double axHomeDec)
+        public static bool SetAxisPToPParam(int axisNumber, double axVelLow, double axVelHigh, double axAcc, double axDec)
         {
             if (!m_bInit)
                 return false;
-            uint retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_VEL_LOW, axHomeVelLow);
+            uint retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_VEL_LOW, axVelLow);
             if (retval != SUCCESS)
                 return false;
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_VEL_HIGH, axHomeVelHigh);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_VEL_HIGH, axVelHigh);
             if (retval != SUCCESS)
                 return false;
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_ACC, axHomeAcc);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_ACC, axAcc);
             if (retval != SUCCESS)
                 return false;
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_DEC, axHomeDec);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_DEC, axDec);
             if (retval != SUCCESS)
                 return false;
             // Jerk is forced to 0.0 on every call, whatever the other parameters are.
@@ -238,21 +238,21 @@ namespace ZentaVio.BLL
         /// <summary>
         /// 设置轴的JOG速度等行为参数
         /// </summary>
-        /// <param name="axisNmuber">轴编号</param>
-        public static bool SetAxisJogParam(int axisNumber, double axHomeVelLow, double axHomeVelHigh, double axHomeAcc, double axHomeDec)
+        /// <param name="axisNumber">轴编号</param>
+        public static bool SetAxisJogParam(int axisNumber, double axVelLow, double axVelHigh, double axAcc, double axDec)
         {
             if (!m_bInit)
                 return false;
-            uint retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGVELLOW, axHomeVelLow);
+            uint retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGVELLOW, axVelLow);
             if (retval != SUCCESS)
                 return false;
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGVELHIGH, axHomeVelHigh);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGVELHIGH, axVelHigh);
             if (retval != SUCCESS)
                 return false;
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGACC, axHomeAcc);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGACC, axAcc);
             if (retval != SUCCESS)
                 return false;
-            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGDEC, axHomeDec);
+            retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_JOGDEC, axDec);
             if (retval != SUCCESS)
                 return false;
             // The low-velocity time is always 100 here, whatever the parameters passed in. It is
@@ -284,10 +284,10 @@ namespace ZentaVio.BLL
                 if (retval != SUCCESS)
                 {
                     retstr = "Reset axis's error failed With Error Code: [0x" + Convert.ToString(retval, 16) + "]";
-                    return 1;
+                    return EXEC_FAILURE;
                 }
             }
-            return 0;
+            return SUCCESS;
 
         }
 
@@ -302,11 +302,11 @@ namespace ZentaVio.BLL
                 return EXEC_FAILURE;
 
             uint ret = Motion.mAcm_AxResetError(m_Axishand[axisNumber]);
-            if (ret != 0)
+            if (ret != SUCCESS)
             {
-                return 1;
+                return EXEC_FAILURE;
             }
-            return 0;
+            return SUCCESS;
         }
 
         /// <summary>
@@ -319,19 +319,19 @@ namespace ZentaVio.BLL
 
             if (isAbs)
             {
-                if (Motion.mAcm_AxMoveAbs(m_Axishand[axisNumber], pos) != 0)
+                if (Motion.mAcm_AxMoveAbs(m_Axishand[axisNumber], pos) != SUCCESS)
                 {
-                    return 1;
+                    return EXEC_FAILURE;
                 }
             }
             else
             {
-                if (Motion.mAcm_AxMoveRel(m_Axishand[axisNumber], pos) != 0)
+                if (Motion.mAcm_AxMoveRel(m_Axishand[axisNumber], pos) != SUCCESS)
                 {
-                    return 1;
+                    return EXEC_FAILURE;
                 }
             }
-            return 0;
+            return SUCCESS;
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace ZentaVio.BLL
         {
             if (!m_bInit)
             {
-                return 1;
+                return EXEC_FAILURE;
             }
             if (isall)
             {
@@ -381,22 +381,22 @@ namespace ZentaVio.BLL
                 for (int i = 0; i < (int)m_ulAxisCount; i++)
                 {
                     // 停止相应的运动
-                    if (Motion.mAcm_AxStopDec(m_Axishand[i]) != 0)
-                        return 1;
+                    if (Motion.mAcm_AxStopDec(m_Axishand[i]) != SUCCESS)
+                        return EXEC_FAILURE;
                     // 复位轴故障以便下一个动作正常执行
-                    if (Motion.mAcm_AxResetError(m_Axishand[i]) != 0)
-                        return 1;
+                    if (Motion.mAcm_AxResetError(m_Axishand[i]) != SUCCESS)
+                        return EXEC_FAILURE;
                 }
             }
             else
             {
-                if (Motion.mAcm_AxStopDec(m_Axishand[axisNumber]) != 0)
-                    return 1;
+                if (Motion.mAcm_AxStopDec(m_Axishand[axisNumber]) != SUCCESS)
+                    return EXEC_FAILURE;
                 // 复位轴故障以便下一个动作正常执行
-                if (Motion.mAcm_AxResetError(m_Axishand[axisNumber]) != 0)
-                    return 1;
+                if (Motion.mAcm_AxResetError(m_Axishand[axisNumber]) != SUCCESS)
+                    return EXEC_FAILURE;
             }
-            return 0;
+            return SUCCESS;
         }
 
         /// <summary>
@@ -414,13 +414,13 @@ namespace ZentaVio.BLL
             uint retval = Motion.mAcm_SetF64Property(m_Axishand[axisNumber], PRF_HOME_OFFSET, 1000);
             if (retval != SUCCESS)
             {
-                return retval; ;
+                return retval;
             }
 
             retval = Motion.mAcm_AxMoveHome(m_Axishand[axisNumber], homeMode, 1);
             if (retval != SUCCESS)
             {
-                return retval; ;
+                return retval;
             }
             return SUCCESS;
         }
@@ -519,7 +519,7 @@ namespace ZentaVio.BLL
             catch (Exception ex)
             {
             }
-            return 0;
+            return SUCCESS;
         }
 
         /// <summary>
@@ -584,7 +584,7 @@ namespace ZentaVio.BLL
             catch (Exception ex)
             {
             }
-            return 0;
+            return SUCCESS;
         }
 
         /// <summary>
@@ -604,7 +604,7 @@ namespace ZentaVio.BLL
                     retval = Motion.mAcm_AxResetError(m_Axishand[i]);
                     if (retval != SUCCESS)
                     {
-                        return 1;
+                        return EXEC_FAILURE;
                     }
                     // There is a 50 ms pause between the error reset and the servo command. The
                     // loop aborts at the first failing axis, so later axes are left unchanged.
@@ -612,7 +612,7 @@ namespace ZentaVio.BLL
                     retval = Motion.mAcm_AxSetSvOn(m_Axishand[i], 1);
                     if (retval != SUCCESS)
                     {
-                        return 1;
+                        return EXEC_FAILURE;
                     }
                 }
             }
@@ -621,16 +621,16 @@ namespace ZentaVio.BLL
                 retval = Motion.mAcm_AxResetError(m_Axishand[axisNumber]);
                 if (retval != SUCCESS)
                 {
-                    return 1;
+                    return EXEC_FAILURE;
                 }
                 System.Threading.Thread.Sleep(50);
                 retval = Motion.mAcm_AxSetSvOn(m_Axishand[axisNumber], 1);
                 if (retval != SUCCESS)
                 {
-                    return 1;
+                    return EXEC_FAILURE;
                 }
             }
-            return 0;
+            return SUCCESS;
         }
 
 
@@ -651,7 +651,7 @@ namespace ZentaVio.BLL
                     retval = Motion.mAcm_AxResetError(m_Axishand[i]);
                     if (retval != SUCCESS)
                     {
-                        return 1;
+                        return EXEC_FAILURE;
                     }
                     // Errors are cleared before the servo is switched off as well. The pause and
                     // abort behaviour match AxSetSvOn.
@@ -659,7 +659,7 @@ namespace ZentaVio.BLL
                     retval = Motion.mAcm_AxSetSvOn(m_Axishand[i], 0);
                     if (retval != SUCCESS)
                     {
-                        return 1;
+                        return EXEC_FAILURE;
                     }
                 }
             }
@@ -668,16 +668,16 @@ namespace ZentaVio.BLL
                 retval = Motion.mAcm_AxResetError(m_Axishand[axisNumber]);
                 if (retval != SUCCESS)
                 {
-                    return 1;
+                    return EXEC_FAILURE;
                 }
                 System.Threading.Thread.Sleep(50);
                 retval = Motion.mAcm_AxSetSvOn(m_Axishand[axisNumber], 0);
                 if (retval != SUCCESS)
                 {
-                    return 1;
+                    return EXEC_FAILURE;
                 }
             }
-            return 0;
+            return SUCCESS;
         }
 
         /// <summary>
@@ -744,7 +744,7 @@ namespace ZentaVio.BLL
                 m_bInit = false;
             }
 
-            return 0;
+            return SUCCESS;
         }
 
         /// <summary>
@@ -791,10 +791,10 @@ namespace ZentaVio.BLL
             uint retval;
             string retstr;
 
-            int ret = Motion.mAcm_GetAvailableDevs(CurAvailableDevs, (uint)MAX_DEVICES, ref deviceCount);
-            if (ret != 0)
+            int ret = Motion.mAcm_GetAvailableDevs(CurAvailableDevs, MAX_DEVICES, ref deviceCount);
+            if (ret != SUCCESS)
             {
-                retstr = "Get Device Numbers Failed With Error Code: [0x" + Convert.ToString((int)ret, 16) + "]";
+                retstr = "Get Device Numbers Failed With Error Code: [0x" + Convert.ToString(ret, 16) + "]";
                 return -2;
             }
             /**************获取设备和轴个数开始***********************************/
@@ -1070,7 +1070,7 @@ namespace ZentaVio.BLL
             if (retval == SUCCESS)
             {
                 dPos = pactpos;
-                return 0;
+                return SUCCESS;
             }
             return EXEC_FAILURE;
         }
