@@ -108,16 +108,16 @@ namespace ZentaVio.BLL
         /// <summary>
         /// 打开文件
         /// </summary>
-        /// <param name="fileFath">文件路径</param>
+        /// <param name="filePath">文件路径</param>
         /// <param name="splitGalvoSize">分割的振镜工作范围,默认50</param>
-        public static bool OpenFile(string fileFath, double splitGalvoSize = 50, int dividedNumber = 50)
+        public static bool OpenFile(string filePath, double splitGalvoSize = 50, int dividedNumber = 50)
         {
             CalculationAreas.InitCalculation();
             // m_LVCFile stays -1 when the file is missing, the extension is not supported, or
             // Import throws before the type is assigned.
             m_LVCFile = -1;
             m_ScanSize = splitGalvoSize;
-            if (!File.Exists(fileFath))
+            if (!File.Exists(filePath))
             {
                 return false;
             }
@@ -125,28 +125,28 @@ namespace ZentaVio.BLL
             bool issuccess = false;
             try
             {
-                string extension = Path.GetExtension(fileFath);
+                string extension = Path.GetExtension(filePath);
                 if (extension != null)
                 {
                     switch (extension.ToLower())
                     {
                         case ".dxf":
                         case ".dwg":
-                            issuccess = Import(fileFath, CadFileType.AutoCAD);
+                            issuccess = Import(filePath, CadFileType.AutoCAD);
                             // The type code is set even when the import returns false, so callers
                             // must check the returned value as well as m_LVCFile.
                             m_LVCFile = 0;
                             break;
                         case ".plt":
-                            issuccess = Import(fileFath, CadFileType.Plt);
+                            issuccess = Import(filePath, CadFileType.Plt);
                             m_LVCFile = 0;
                             break;
                         case ".lvc":
-                            issuccess = ImportLVC(fileFath, dividedNumber);
+                            issuccess = ImportLVC(filePath, dividedNumber);
                             m_LVCFile = 1;
                             break;
                         case ".lvce":
-                            issuccess = ImportLVCE(fileFath, dividedNumber);
+                            issuccess = ImportLVCE(filePath, dividedNumber);
                             m_LVCFile = 2;
                             break;
                         default:
@@ -187,8 +187,6 @@ namespace ZentaVio.BLL
 
         public static bool SaveLvcE(string filePath, string name)
         {
-            List<ShapeData> sdList = LVCFileAnalysis.sdListLVC;
-            List<TargetInfo> tarInfoList = LVCFileAnalysis.tarInfoListLVC;
             // This writes the lists held in this class together with the current bounds, grid size
             // and scan size.
             return LVCFileAnalysis.SaveLvcE(filePath, name, sdListLVC, tarInfoListLVC, boundsX, boundsY, rowX, columnY, m_ScanSize);
@@ -221,22 +219,22 @@ namespace ZentaVio.BLL
         /// <returns></returns>
         public static string AddDividingLine()
         {
-            string regexData = "";
+            string result = "";
             for (int row = 0; row <= rowX; row++)
             {
                 string data = "M" + (row * m_ScanSize) + ",0L";
                 data += row * m_ScanSize + "," + columnY * m_ScanSize;
-                regexData += data;
+                result += data;
             }
 
             for (int col = 0; col <= columnY; col++)
             {
                 string data = "M0," + (col * m_ScanSize) + "L";
                 data += rowX * m_ScanSize + "," + col * m_ScanSize;
-                regexData += data;
+                result += data;
             }
 
-            return regexData;
+            return result;
         }
 
         /// <summary>
@@ -318,8 +316,8 @@ namespace ZentaVio.BLL
             // an exact multiple do not create an empty row or column.
             CalculationAreas.rowX = (int)(2000 / CalculationAreas.splitX) + ((2000 % CalculationAreas.splitX) > 0.0001 ? 1 : 0);
             CalculationAreas.columnY = (int)(1600.41666666667 / CalculationAreas.splitY) + ((1600.41666666667 % CalculationAreas.splitY) > 0.0001 ? 1 : 0);
-            StringBuilder[][] saa = null;
-            CalculationAreas.SplitFlieToRegion(sList, ref saa);
+            StringBuilder[][] areas = null;
+            CalculationAreas.SplitFlieToRegion(sList, ref areas);
 
            
         }
